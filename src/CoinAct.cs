@@ -68,6 +68,7 @@ public class CoinAct : MonoBehaviour
 				race_mode = "Idle";
 				Time.timeScale = 1;
 				transform.GetComponent<Common> ().lap = 0;
+				transform.GetComponent<Common> ().brake = false;
 				w = Screen.width;
 				h = Screen.height;  
 
@@ -171,7 +172,7 @@ public class CoinAct : MonoBehaviour
 				
 								if (timer >= 5)
 						if (GUI.Button (BoosterRect, string.Empty, BoosterStyle)) {
-										
+										transform.GetComponent<MotorControl> ().Boost ();
 								}
 				
 						}

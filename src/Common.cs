@@ -19,6 +19,10 @@ public class Common : MonoBehaviour
 		void Start()
 		{
 				level = PlayerPrefs.GetInt("KnockOutLevel");
+				if (level >= 2)
+						bike3.SetActive (false);
+				if (level == 3)
+						bike2.SetActive (false);
 		}
 		void Awake ()
 		{

@@ -1,0 +1,3 @@
+public class OpponentMotorControll2 : OpponentMotorControll1
+{
+}

@@ -1,0 +1,3 @@
+public class OpponentMotorControll3 : OpponentMotorControll1
+{
+}
