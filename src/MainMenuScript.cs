@@ -141,6 +141,16 @@ public class MainMenuScript : MonoBehaviour {
 			if (GUI.Button ( new Rect(Screen.width*-0.01f ,Screen.height*0.65f -(Screen.height*0.05f) ,  Screen.width*0.3f  , Screen.height*0.08f  ),string.Empty,share )) {
 				Application.OpenURL("https://play.google.com/store/apps/details?id=com.cyvino.epic.bike.racing.championship");
 			}
+			//Store
+			if (GUI.Button ( new Rect(Screen.width*-0.01f , Screen.height*0.875f -(Screen.height*0.05f) ,  Screen.width*0.3f , Screen.height*0.08f ),string.Empty,storeBtn)) {
+				mainMenu= false;
+				store =true;
+				camera1.camera.enabled = false ;
+				camera2.camera.enabled = true;
+				directional.enabled = false;
+				//Store text enabled
+				CashAmount .enabled= true;
+			}
 			
 		}
 		if(store){
@@ -153,6 +163,7 @@ public class MainMenuScript : MonoBehaviour {
 				if(PlayerPrefs.GetInt("Cash") >= 3000){
 					PlayerPrefs.SetInt("Cash", (PlayerPrefs.GetInt("Cash")-3000));
 				}
+				cash = PlayerPrefs.GetInt("Cash");
 			}
 			//Back
 			if (GUI.Button ( new Rect(Screen.width-(Screen.height*0.11f)  , 0 ,  Screen.height*0.1f , Screen.height*0.1f ),string.Empty,NoBtn)) {
