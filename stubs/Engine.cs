@@ -33,13 +33,12 @@ namespace UnityEngine
 		public static void Frame ()
 		{
 			foreach (MonoBehaviour behaviour in Running ())
-				if (!behaviour.started && Runs (behaviour)) {
+				if (!behaviour.started) {
 					behaviour.started = true;
 					Call (behaviour, "Start");
 				}
 			foreach (MonoBehaviour behaviour in Running ())
-				if (Runs (behaviour))
-					Call (behaviour, "Update");
+				Call (behaviour, "Update");
 			Time.time += Time.deltaTime;
 			foreach (var invoke in invokes.Where (i => i.time <= Time.time).ToArray ()) {
 				invokes.Remove (invoke);
@@ -56,9 +55,8 @@ namespace UnityEngine
 				Load (level.Value);
 		}
 
-		static MonoBehaviour[] Running () => objects.SelectMany (o => o.components).OfType<MonoBehaviour> ().ToArray ();
-
-		static bool Runs (MonoBehaviour behaviour) => behaviour.enabled && behaviour.gameObject.activeSelf;
+		// The enabled behaviours of the active objects, as they are now.
+		static MonoBehaviour[] Running () => objects.Where (o => o.activeSelf).SelectMany (o => o.components).OfType<MonoBehaviour> ().Where (b => b.enabled).ToArray ();
 
 		// The event pass, where a tap can press a button, or the repaint pass, whose drawing is kept.
 		static void DrawGUI (bool repaint)
@@ -67,8 +65,7 @@ namespace UnityEngine
 			if (repaint)
 				drawn.Clear ();
 			foreach (MonoBehaviour behaviour in Running ())
-				if (Runs (behaviour))
-					Call (behaviour, "OnGUI");
+				Call (behaviour, "OnGUI");
 		}
 
 		// Calls the method of that name without parameters, private or inherited, as Unity's messages do.
