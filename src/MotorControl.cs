@@ -29,8 +29,9 @@ public class MotorControl : MonoBehaviour
 		{
 				CoinAct hud = GetComponent<CoinAct> ();
 				Vector3 touch = new Vector3 (Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0f);
-				bool up = !start && Input.GetMouseButton (0) && hud.LeanUpRect.Contains (touch);
-				bool down = !start && Input.GetMouseButton (0) && hud.LeanDownRect.Contains (touch);
+				bool held = !start && Input.GetMouseButton (0);
+				bool up = held && hud.LeanUpRect.Contains (touch);
+				bool down = held && hud.LeanDownRect.Contains (touch);
 				bool reverse = currentGear == 0;
 				// From a standstill the pedal chooses the way: LeanDown reverses, LeanUp goes forward.
 				if (speed < 1f && (up || down))

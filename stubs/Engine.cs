@@ -161,20 +161,34 @@ namespace UnityEngine
 	{
 		public static string file = Environment.GetEnvironmentVariable ("PLAYERPREFS") ?? "PlayerPrefs.txt";
 
-		static Dictionary<string, int> Read () => File.Exists (file)
-			? File.ReadLines (file).Select (line => line.Split ('=')).ToDictionary (pair => pair[0], pair => int.Parse (pair[1]))
-			: new Dictionary<string, int> ();
+		static Dictionary<string, int> values;
+		static string valuesFile;
 
-		public static int GetInt (string key) => Read ().GetValueOrDefault (key);
+		// Read once, and again when the setting names another file.
+		static Dictionary<string, int> Values ()
+		{
+			if (values == null || valuesFile != file) {
+				valuesFile = file;
+				values = File.Exists (file)
+					? File.ReadLines (file).Select (line => line.Split ('=')).ToDictionary (pair => pair[0], pair => int.Parse (pair[1]))
+					: new Dictionary<string, int> ();
+			}
+			return values;
+		}
+
+		public static int GetInt (string key) => Values ().GetValueOrDefault (key);
 
 		public static void SetInt (string key, int value)
 		{
-			Dictionary<string, int> values = Read ();
-			values[key] = value;
+			Values ()[key] = value;
 			File.WriteAllLines (file, values.Select (pair => pair.Key + "=" + pair.Value));
 		}
 
-		public static void DeleteAll () => File.Delete (file);
+		public static void DeleteAll ()
+		{
+			File.Delete (file);
+			values = null;
+		}
 	}
 
 	// Resources/ beside the program holds the art (.png), sounds (.wav) and fonts (.ttf).
