@@ -70,7 +70,7 @@ public static class Program
 				string line = component switch {
 					GUIText text when text.enabled => $"text {gameObject.name} \"{text.text}\"",
 					Camera camera when camera.enabled => $"camera {gameObject.name} at {camera.transform.position} angles {camera.transform.eulerAngles} fov {camera.fieldOfView:F1}",
-					AudioSource audio => $"sound {gameObject.name} " + (audio.isPlaying ? "playing" : "paused"),
+					AudioSource audio => $"sound {gameObject.name} " + (audio.isPlaying ? "playing" : "paused") + $" at {audio.time:F2} s",
 					AudioListener listener => $"listener {gameObject.name} " + (listener.enabled ? "on" : "off"),
 					_ => null
 				};

@@ -168,7 +168,8 @@ public class CoinAct : MonoBehaviour
 
 
 						if ((!transform.GetComponent<MotorAnimation> ().stop) && (!transform.GetComponent<MotorControl> ().start)) {
-								timer += Time.deltaTime;
+								if (Event.current.type == EventType.Repaint)
+										timer += Time.deltaTime;
 				
 								if (timer >= 5)
 						if (GUI.Button (BoosterRect, string.Empty, BoosterStyle)) {
@@ -347,7 +348,8 @@ public class CoinAct : MonoBehaviour
 		void Update ()
 		{
 				if (PlayerPrefs.GetInt ("SoundOff") == 0) {
-						this.GetComponent<AudioSource>().Play ();
+						if (!this.GetComponent<AudioSource>().isPlaying)
+								this.GetComponent<AudioSource>().Play ();
 						click = (AudioClip)Resources.Load ("click");
 				} else
 						this.GetComponent<AudioSource>().Pause ();

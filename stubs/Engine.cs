@@ -40,6 +40,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour behaviour in Running ())
 				Call (behaviour, "Update");
 			Time.time += Time.deltaTime;
+			foreach (AudioSource source in objects.SelectMany (o => o.components).OfType<AudioSource> ().Where (s => s.isPlaying))
+				source.time += 0.02f;
 			foreach (var invoke in invokes.Where (i => i.time <= Time.time).ToArray ()) {
 				invokes.Remove (invoke);
 				Call (invoke.target, invoke.method);
@@ -62,6 +64,7 @@ namespace UnityEngine
 		static void DrawGUI (bool repaint)
 		{
 			GUI.repaint = repaint;
+			Event.current.type = repaint ? EventType.Repaint : EventType.MouseDown;
 			if (repaint)
 				drawn.Clear ();
 			foreach (MonoBehaviour behaviour in Running ())
@@ -116,6 +119,15 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		public static bool GetKeyDown (KeyCode code) => key == code;
 		public static bool GetMouseButton (int button) => held && button == 0;
+	}
+
+	public enum EventType { MouseDown, Repaint }
+
+	// The GUI event that OnGUI is running for.
+	public class Event
+	{
+		public static readonly Event current = new Event ();
+		public EventType type;
 	}
 
 	public static class GUI

@@ -102,7 +102,15 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public bool isPlaying;
-		public void Play () => isPlaying = true;
+		// Seconds into the clip; the engine advances it each frame while playing, and Play starts it again from 0.
+		public float time;
+
+		public void Play ()
+		{
+			isPlaying = true;
+			time = 0f;
+		}
+
 		public void Pause () => isPlaying = false;
 		public void PlayOneShot (AudioClip clip) { }
 	}

@@ -14,6 +14,7 @@ public class RaceTests : GameTest
 		Assert.False (Find<Common> ("Player").brake);
 		Assert.True (Z ("Opponent 1") > Z ("Opponent 2") && Z ("Opponent 2") > Z ("Opponent 3") && Z ("Opponent 3") > 0f);
 		Assert.Equal (0f, Z ("Player"));
+		Assert.True (Find<AudioSource> ("Player").time > 7f);
 	}
 
 	[Fact]
