@@ -63,7 +63,6 @@ namespace UnityEngine
 		// The event pass, where a tap can press a button, or the repaint pass, whose drawing is kept.
 		static void DrawGUI (bool repaint)
 		{
-			GUI.repaint = repaint;
 			Event.current.type = repaint ? EventType.Repaint : EventType.MouseDown;
 			if (repaint)
 				drawn.Clear ();
@@ -132,7 +131,7 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		internal static bool repaint;
+		static bool repaint => Event.current.type == EventType.Repaint;
 		static readonly Stack<Rect> groups = new Stack<Rect> ();
 
 		public static void BeginGroup (Rect position) => groups.Push (Place (position));
