@@ -48,7 +48,7 @@ public static class Program
 			Input.key = Enum.Parse<KeyCode> (words[1]);
 			break;
 		case "wait":
-			frames = Math.Max (1, (int)Math.Round (Number (1) / 0.02f));
+			frames = Math.Max (1, (int)Math.Round (Number (1) / Time.unscaledDeltaTime));
 			break;
 		case "show":
 			Show ();

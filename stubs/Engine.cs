@@ -41,7 +41,7 @@ namespace UnityEngine
 				Call (behaviour, "Update");
 			Time.time += Time.deltaTime;
 			foreach (AudioSource source in objects.SelectMany (o => o.components).OfType<AudioSource> ().Where (s => s.isPlaying))
-				source.time += 0.02f;
+				source.time += Time.unscaledDeltaTime;
 			foreach (var invoke in invokes.Where (i => i.time <= Time.time).ToArray ()) {
 				invokes.Remove (invoke);
 				Call (invoke.target, invoke.method);
@@ -102,7 +102,9 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float timeScale = 1f, time;
-		public static float deltaTime => 0.02f * timeScale;
+		// Every frame lasts 0.02 s; deltaTime is that scaled by timeScale.
+		public static float unscaledDeltaTime => 0.02f;
+		public static float deltaTime => unscaledDeltaTime * timeScale;
 	}
 
 	public static class Screen
