@@ -259,12 +259,12 @@ public class CoinAct : MonoBehaviour
 			
 						if (klevel <= 2) {
 				if (GUI.Button (resumePos, string.Empty, nextStyle)) {
-					ShowOptions aj = new ShowOptions ();
-					aj.resultCallback = delegate(ShowResult ad) {
-					Debug.Log (ad.ToString ());
+					ShowOptions options = new ShowOptions ();
+					options.resultCallback = delegate(ShowResult result) {
+					Debug.Log (result.ToString ());
 						return;
 					} ;
-					Advertisement.Show (null, aj);
+					Advertisement.Show (null, options);
 								
 										this.GetComponent<AudioSource>().PlayOneShot (click);
 										Application.LoadLevel (Application.loadedLevel);
@@ -321,13 +321,13 @@ public class CoinAct : MonoBehaviour
 					  
 
 						if (GUI.Button(new Rect (grpRect.width * 0.5f - grpRect.width * 0.175f, grpRect.height * 0.55f, grpRect.width * 0.30f, grpRect.height * 0.08f), string.Empty, menuStyle)) {
-								ShowOptions ab = new ShowOptions ();
-								ab.resultCallback = delegate(ShowResult ac) {
-										Debug.Log (ac.ToString ());
+								ShowOptions options = new ShowOptions ();
+								options.resultCallback = delegate(ShowResult result) {
+										Debug.Log (result.ToString ());
 										return;
 								} ;
 
-								Advertisement.Show (null, ab);
+								Advertisement.Show (null, options);
 								this.GetComponent<AudioSource>().PlayOneShot (click);
 								Application.LoadLevel ("MainMenu");
 						}
