@@ -46,7 +46,7 @@ public class CoinAct : MonoBehaviour
 		int cash;
 		AudioClip click;
 		int timeLeft;
-		int a;
+		int timeLeftAtPause;
 		int klevel=1;
 		int totalOpp;
 		float timer;
@@ -161,7 +161,7 @@ public class CoinAct : MonoBehaviour
 							
 						if (GUI.Button (pausePos, string.Empty, pauseStyle)) {
 								this.GetComponent<AudioSource>().PlayOneShot (click);
-								a = timeLeft;
+								timeLeftAtPause = timeLeft;
 								Time.timeScale = 0;
 								race_mode = "Pause";
 						}
