@@ -20,10 +20,10 @@ public class MotorCamera : MonoBehaviour {
 	public static int Switch;
 	float backAngle;
 	void  Update (){
-		MotorControl M = target.GetComponent<MotorControl>();
+		MotorControl motor = target.GetComponent<MotorControl>();
 		// The view widens with speed: 60 at rest, 70 at speed 200, and capped at 75 from speed
 		// 300.
-		camera.fieldOfView = Mathf.Clamp( (M.speed/20)+60, 60, 75);
+		camera.fieldOfView = Mathf.Clamp( (motor.speed/20)+60, 60, 75);
 		
 		if(Input.GetKeyDown(KeyCode.C)){
 			
@@ -36,7 +36,7 @@ public class MotorCamera : MonoBehaviour {
 		}
 		
 		if(Switch==0){
-			if(M.currentGear==0&&M.speed>2)
+			if(motor.currentGear==0&&motor.speed>2)
 			backAngle = 180;
 			else
 			backAngle = 0;
